@@ -63,11 +63,12 @@ namespace TorvaRix.Tests
         public void NochEineSechsBleibtOffen()
         {
             Wurf6PanelTP panel = Panel(13, 6, 2, 6, 2);
-            panel.tip(Rahmen(panel).X, Rahmen(panel).Y);
+            Point p = Rahmen(panel);
+            panel.tip(p.X, p.Y);
             Assert.True(panel.Becher.Unfertig);
             Assert.Equal("Misserfolg", panel.Becher.ToString());
 
-            Point p = Rahmen(panel);
+            p = Rahmen(panel);
             panel.tip(p.X, p.Y);
             Assert.False(panel.Becher.Unfertig);
             Assert.Equal("1 Erfolg", panel.Becher.ToString());
