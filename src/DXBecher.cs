@@ -70,6 +70,7 @@ namespace TorvaRix
                     y = startheight;
                 }
             }
+            font.Dispose();
         }
 
             public override void wuerfeln()
@@ -86,7 +87,7 @@ namespace TorvaRix
                 }
                 Array.Sort(m_geworfen);
                 // Example: 4d6 rolling 2,3,5,6 sums to 16, and dropping the 2 gives 14.
-                if (MinusKleinster) m_summe -= m; // Vorteilswürfe, nur kleinsten von der Summe abziehen
+                if (MinusKleinster && WuerfelAnzahl > 0) m_summe -= m; // Vorteilswürfe, nur kleinsten von der Summe abziehen
             }
 
             public int WuerfelAnzahl

@@ -37,7 +37,7 @@ namespace TorvaRix
         public int WuerfelAnzahl
         {
             get { return m_wAnzahl; }
-            set { m_wAnzahl = value; Status = 0; }
+            set { m_wAnzahl = value; if (m_wAnzahl < 0) m_wAnzahl = 0; Status = 0; }
         }
         public int Grenze
         {
@@ -99,6 +99,7 @@ namespace TorvaRix
             if (m_wurfs == null) return;
 
             painthelp ph = calcRowCol((int)rec.Height, m_wurfs.Length);
+            if (ph.fontheight < 1) ph.fontheight = 1;
             Font font = new Font(FontFamily.GenericSerif, ph.fontheight, FontStyle.Regular);
             SizeF size = gr.MeasureString("10", font);
             float colwidth = rec.Width / ph.spalten;
@@ -124,12 +125,13 @@ namespace TorvaRix
                 }
                 y += ph.lineheight;
                 // Starts a new column when the next row would not fit in the height.
-                if (rec.Height < (int)(ph.lineheight + y))
+                if (rec.Height + startheight < (int)(ph.lineheight + y))
                 {
                     x += colwidth;
                     y = startheight;
                 }
             }
+            font.Dispose();
 
 
 
@@ -168,6 +170,7 @@ namespace TorvaRix
         internal bool tip(int x, int y)
         {
             int wurf=-1;
+            if (m_wurfs == null) return false;
             for (int i = 0; i < m_wurfs.Length; i++ )
             {
                 if (m_wurfs[i].Ramen.Contains(x, y))

@@ -62,11 +62,12 @@ namespace TorvaRix
         }
 
         /// <summary>
-        /// Drops the roll so paint shows the prompt again.
+        /// Drops the roll and its result so paint shows the prompt again.
         /// </summary>
         public void invalidate()
         {
             m_wurfs = null;
+            Status = 0;
         }
         public override void paint(Graphics gr, Rectangle rc)
         {
@@ -143,6 +144,7 @@ namespace TorvaRix
                     y = startheight;
                 }
             }
+            font.Dispose();
 
         }
 

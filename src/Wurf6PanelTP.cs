@@ -49,13 +49,14 @@ namespace TorvaRix
         #region Paintmethoden mit Transparenz
         /// <summary>
         /// Composes the background and the dice into one off-screen bitmap and then draws it in a
-        /// single step. The bitmap keeps the size from its first paint.
+        /// single step. The bitmap is made anew when the control's size changes.
         /// </summary>
         protected override void OnPaint(PaintEventArgs e)
         {
             Graphics grDest;
-            if( m_backBuffer == null )
+            if( m_backBuffer == null || m_backBuffer.Size != this.Size )
             {
+                if (m_backBuffer != null) m_backBuffer.Dispose();
                 m_backBuffer = new Bitmap( Width, Height );
             }
             grDest = Graphics.FromImage( m_backBuffer );
@@ -70,6 +71,7 @@ namespace TorvaRix
             m_Becher.paint(grDest, this.ClientRectangle);
 
             e.Graphics.DrawImage( m_backBuffer, 0, 0 );
+            grDest.Dispose();
         }
 
         /// <summary>
@@ -130,6 +132,7 @@ namespace TorvaRix
 			{
 				components.Dispose();
 			}
+			if (disposing && m_backBuffer != null) m_backBuffer.Dispose();
 			base.Dispose(disposing);
 		}
 

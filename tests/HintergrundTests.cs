@@ -43,6 +43,10 @@ namespace TorvaRix.Tests
                 Bitmap bmp = Hilfe.Bild(panel);
                 Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(2, 2).ToArgb());
                 Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(20, 2).ToArgb());
+
+                // After growing, the new area shows the picture as well.
+                panel.Size = new Size(200, 150);
+                Assert.Equal(Color.Red.ToArgb(), Hilfe.Bild(panel).GetPixel(180, 130).ToArgb());
             }
         }
     }

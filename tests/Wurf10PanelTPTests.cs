@@ -73,6 +73,9 @@ namespace TorvaRix.Tests
             panel.Becher.invalidate();
             panel.Invalidate();
             Bitmap nachInvalidate = Hilfe.Bild(panel);
+            // Without a roll a new Grenze has nothing to evaluate.
+            panel.Becher.Grenze = 7;
+            Assert.Equal("", panel.Becher.ToString());
 
             Assert.True(Hilfe.Zaehle(vorWurf, Dunkel) > 0);
             Assert.True(Hilfe.Zaehle(keinWuerfel, Dunkel) > 0);

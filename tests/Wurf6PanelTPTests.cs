@@ -60,6 +60,29 @@ namespace TorvaRix.Tests
         }
 
         [Fact]
+        public void FlachesPanelUndLeererBecher()
+        {
+            Wurf6PanelTP panel = new Wurf6PanelTP();
+            panel.Size = new Size(200, 1);
+            // A click before the first roll hits nothing.
+            panel.tip(1, 0);
+            Assert.Equal("", panel.Becher.ToString());
+
+            // A row lower than two pixels still paints.
+            panel.Becher.WuerfelAnzahl = 2;
+            Hilfe.Skript(panel.Becher, 2, 3);
+            panel.wuerfeln();
+            Hilfe.Bild(panel);
+
+            // A negative count rolls no die, like the other cups.
+            panel.Size = new Size(200, 120);
+            panel.Becher.WuerfelAnzahl = -1;
+            panel.wuerfeln();
+            Assert.Equal("Misserfolg", panel.Becher.ToString());
+            Hilfe.Bild(panel);
+        }
+
+        [Fact]
         public void NochEineSechsBleibtOffen()
         {
             Wurf6PanelTP panel = Panel(13, 6, 2, 6, 2);
