@@ -116,9 +116,9 @@ namespace TorvaRix
         /// The point is in this control's client coordinates, as used by paint. It repaints only
         /// when an open six was hit.
         /// </summary>
-        public void tip(int p, int p_2)
+        public void tip(int x, int y)
         {
-            if (m_Becher.tip(p, p_2))
+            if (m_Becher.tip(x, y))
                 this.Invalidate();
 
         }
