@@ -5,13 +5,13 @@ using System.Drawing;
 namespace TorvaRix
 {
     /// <summary>
-    /// Ramen is the drawn frame around an open six, used for click hit tests.
+    /// Rahmen is the drawn frame around an open six, used for click hit tests.
     /// </summary>
     internal struct ShadowRunWuerfelStruct
     {
         public int Zahl;
         public bool Sechser;
-        public Rectangle Ramen;
+        public Rectangle Rahmen;
     }
 
     /// <summary>
@@ -120,8 +120,8 @@ namespace TorvaRix
                 { // Bild merken fuer Hit-Test!
                     // The frame is stored during painting, so tip can only hit sixes after at
                     // least one paint.
-                    m_wurfs[i].Ramen = new Rectangle( (int)( x- 2 - size.Width /2) , (int)y+1 , (int)size.Width+3, (int)size.Height-1);
-                    gr.DrawRectangle(m_sechserPen, m_wurfs[i].Ramen);
+                    m_wurfs[i].Rahmen = new Rectangle( (int)( x- 2 - size.Width /2) , (int)y+1 , (int)size.Width+3, (int)size.Height-1);
+                    gr.DrawRectangle(m_sechserPen, m_wurfs[i].Rahmen);
                 }
                 y += ph.lineheight;
                 // Starts a new column when the next row would not fit in the height.
@@ -153,7 +153,7 @@ namespace TorvaRix
                 m_wurfs[i].Zahl = wurfs[i];
                 if (wurfs[i] >= Grenze) m_Erfolge++;
                 if (wurfs[i] == 1) m_stand.Einser++;
-                m_wurfs[i].Ramen = new Rectangle(0, 0, 0, 0);
+                m_wurfs[i].Rahmen = new Rectangle(0, 0, 0, 0);
                 if (m_wurfs[i].Zahl == 6)
                 {
                     m_wurfs[i].Sechser = true;
@@ -173,7 +173,7 @@ namespace TorvaRix
             if (m_wurfs == null) return false;
             for (int i = 0; i < m_wurfs.Length; i++ )
             {
-                if (m_wurfs[i].Ramen.Contains(x, y))
+                if (m_wurfs[i].Rahmen.Contains(x, y))
                     wurf = i;
             }
             if (wurf >= 0)
@@ -192,7 +192,7 @@ namespace TorvaRix
                     m_stand.OpenThrows--;
 
                     m_wurfs[wurf].Sechser = false;
-                    m_wurfs[wurf].Ramen = new Rectangle(0, 0, 0, 0);
+                    m_wurfs[wurf].Rahmen = new Rectangle(0, 0, 0, 0);
     
                 }
                 // Once the last open six is resolved, the pool is sorted like a roll without
